@@ -70,12 +70,9 @@ namespace FS2020BMAP_D
             {
                 streams[i] = new MemoryStream();
                 writers[i] = new BinaryWriter(streams[i]);
-                if (i > 0)
-                {
-                    writers[i].Write(new byte[8]);
-                }
+                // DATA starts as one zero record, each list with room for its two ints.
+                writers[i].Write(new byte[i == 0 ? RecordSizes[0] : 8]);
             }
-            writers[0].Write(new byte[RecordSizes[0]]);
 
             foreach (string line in lines)
             {
