@@ -50,7 +50,7 @@ namespace FS2020BMAP
 
         public int iFlagBuf;
 
-        Process pFS2020BMAP_D = new Process();
+        Process pFS2020BMAP_D;
 
         public MainWindow()
         {
@@ -262,9 +262,8 @@ namespace FS2020BMAP
 
         private void Window_Closed(object sender, EventArgs e)
         {
-            // RUNStatus stays -1 until the status mapping has been read once, so the helper is
-            // only killed after a link was seen.
-            if (RUNStatus != -1)
+            // The helper is killed whenever it was started and still runs, linked or not.
+            if (pFS2020BMAP_D != null)
             {
                 if (!pFS2020BMAP_D.HasExited)
                 {
