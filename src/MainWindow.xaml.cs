@@ -657,7 +657,7 @@ namespace FS2020BMAP
                     }
                 }
             }
-            catch(Exception ex)
+            catch(Exception)
             {
 
             }
@@ -679,7 +679,7 @@ namespace FS2020BMAP
                     }
                 }
             }
-            catch(Exception ex)
+            catch(Exception)
             {
 
             }
@@ -704,7 +704,7 @@ namespace FS2020BMAP
                     }
                 }
             }
-            catch(Exception ex)
+            catch(Exception)
             {
 
             }
@@ -726,7 +726,7 @@ namespace FS2020BMAP
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
 
             }
@@ -748,7 +748,7 @@ namespace FS2020BMAP
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
 
             }
@@ -783,7 +783,6 @@ namespace FS2020BMAP
         /// </summary>
         private void FS2020BMAP_D_Exited(object sender, EventArgs e)
         {
-            Process p = (Process)sender;
             Dispatcher.BeginInvoke(new Action(this.Close));
         }
 
