@@ -164,9 +164,8 @@ namespace FS2020BMAP
             // This wipes every marker from the previous tick, including AI planes and ships.
             PlaneLayer.Children.Clear();
 
-            PositionOrigin pOrgn = new PositionOrigin();
+            PositionOrigin pOrgn = PositionOrigin.Center;
             PositionOrigin pOrgn2 = new PositionOrigin();
-            pOrgn = PositionOrigin.Center;
             pOrgn2.X = pOrgn.X;
             // PositionOrigin.Center is (0.5, 0.5), so this gives Y = -0.5 and the text anchors
             // half its height lower than the icon.
@@ -315,9 +314,8 @@ namespace FS2020BMAP
             matrix.Rotate(360.0 - hdg + myMap.Heading);
             PersonImage.RenderTransform = new MatrixTransform(matrix);
 
-            PositionOrigin pOrgn = new PositionOrigin();
+            PositionOrigin pOrgn = PositionOrigin.Center;
             PositionOrigin pOrgn2 = new PositionOrigin();
-            pOrgn = PositionOrigin.Center;
             pOrgn2.X = pOrgn.X;
             pOrgn2.Y = pOrgn.Y - 1;
 
@@ -453,7 +451,6 @@ namespace FS2020BMAP
             Planline.StrokeThickness = 4;
             Planline.Opacity = 1.0;
 
-            Location pp = new Location();
             int c = 8;
 
             for (i = 0; i < iNo; i++)
@@ -469,10 +466,7 @@ namespace FS2020BMAP
                 }
                 c = c + 64;
 
-                pp.Latitude = WP_LAT[i];
-                pp.Longitude = WP_LNG[i];
-                // A new Location is added each time, so the entries never share the reused pp.
-                Planline.Locations.Add(new Location(pp.Latitude, pp.Longitude));
+                Planline.Locations.Add(new Location(WP_LAT[i], WP_LNG[i]));
             }
 
             // Added after PlaneLayer, so the route draws on top of the markers.
@@ -518,8 +512,7 @@ namespace FS2020BMAP
             matrix.Rotate(360.0 - hdg + myMap.Heading);
             PersonImage.RenderTransform = new MatrixTransform(matrix);
 
-            PositionOrigin pOrgn = new PositionOrigin();
-            pOrgn = PositionOrigin.Center;
+            PositionOrigin pOrgn = PositionOrigin.Center;
             PlaneLayer.AddChild(PersonImage, center, pOrgn);
 
             //空母のみタイトル表示
