@@ -32,8 +32,8 @@ namespace FS2020BMAP
         string AppPath;
 
         /// <summary>
-        /// Altitude in feet from the last Read_MMF. SetAIPlane subtracts it from each AI altitude,
-        /// so Read_MMF must run before ReadAIPlane.
+        /// Altitude in feet from the last ReadMyPlane. SetAIPlane subtracts it from each AI altitude,
+        /// so ReadMyPlane must run before ReadAIPlane.
         /// </summary>
         double MyAlt;
 
@@ -102,7 +102,7 @@ namespace FS2020BMAP
         /// position and heading are used. It clears PlaneLayer, so the AI markers have to be added
         /// after this runs.
         /// </summary>
-        private void Read_MMF()
+        private void ReadMyPlane()
         {
             if ((bdata == null) || (bdata.Length < 2))
             {
@@ -238,10 +238,10 @@ namespace FS2020BMAP
                     }
                 }
             }
-            // Order matters here. Read_MMF clears the layer and sets MyAlt before the AI planes
+            // Order matters here. ReadMyPlane clears the layer and sets MyAlt before the AI planes
             // and ships are added.
             Readdata_MMF();
-            Read_MMF();
+            ReadMyPlane();
             if (ShowAI_Plane == 1)
             {
                 ReadAI_MMF();
