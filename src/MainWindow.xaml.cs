@@ -117,7 +117,7 @@ namespace FS2020BMAP
             double velo = BitConverter.ToDouble(bdata, 32);
             double buff = BitConverter.ToDouble(bdata, 40);
 
-            Image PersonImage = new Image();
+            Image IconImage = new Image();
             BitmapImage imgsrc = new BitmapImage();
             string s = AppPath + "/Image/MyPlane.png";
             imgsrc.BeginInit();
@@ -125,11 +125,11 @@ namespace FS2020BMAP
             imgsrc.DecodePixelHeight = 128;
             imgsrc.EndInit();
 
-            PersonImage.Name = "MyPlane";
-            PersonImage.Height = 40;
-            PersonImage.Source = imgsrc;
-            PersonImage.Opacity = 0.8;
-            PersonImage.Stretch = Stretch.Uniform;
+            IconImage.Name = "MyPlane";
+            IconImage.Height = 40;
+            IconImage.Source = imgsrc;
+            IconImage.Opacity = 0.8;
+            IconImage.Stretch = Stretch.Uniform;
 
             Location center = new Location();
             double zoomlevel = myMap.ZoomLevel;
@@ -149,10 +149,10 @@ namespace FS2020BMAP
                 // The default RenderTransform is the identity MatrixTransform, so this cast works.
                 // That instance is frozen, so a new MatrixTransform is assigned instead of
                 // changing it.
-                Matrix matrix = ((MatrixTransform)(PersonImage.RenderTransform)).Matrix;
-                PersonImage.RenderTransformOrigin = new Point(0.5, 0.5);
+                Matrix matrix = ((MatrixTransform)(IconImage.RenderTransform)).Matrix;
+                IconImage.RenderTransformOrigin = new Point(0.5, 0.5);
                 matrix.Rotate(hdg + myMap.Heading);
-                PersonImage.RenderTransform = new MatrixTransform(matrix);
+                IconImage.RenderTransform = new MatrixTransform(matrix);
             }
 
             // The current zoom is kept, so the user's zoom survives the recentring.
@@ -178,7 +178,7 @@ namespace FS2020BMAP
             // The leading newline pushes the text one more line down so it clears the 40 px icon.
             textblock.Text = "\nALT: " + Math.Floor(alt).ToString() + " feet";
 
-            PlaneLayer.AddChild(PersonImage, center, pOrgn);
+            PlaneLayer.AddChild(IconImage, center, pOrgn);
             PlaneLayer.AddChild(textblock, center, pOrgn2);
         }
 
@@ -285,7 +285,7 @@ namespace FS2020BMAP
             Properties.Settings.Default.Save();
         }
 
-        private void SetAIPlane(double alt, double lat, double lon, double hdg, string atcid)
+        private void SetAIPlane(double alt, double lat, double lon, double hdg, string atc_label)
         {
             string s;
             int iAlt;
@@ -301,18 +301,18 @@ namespace FS2020BMAP
             imgsrc.DecodePixelHeight = 128;
             imgsrc.EndInit();
 
-            Image PersonImage = new Image();
-            PersonImage.Height = 40;
-            PersonImage.Source = imgsrc;
-            PersonImage.Opacity = 0.8;
-            PersonImage.Stretch = Stretch.Uniform;
+            Image IconImage = new Image();
+            IconImage.Height = 40;
+            IconImage.Source = imgsrc;
+            IconImage.Opacity = 0.8;
+            IconImage.Stretch = Stretch.Uniform;
 
-            Matrix matrix = ((MatrixTransform)(PersonImage.RenderTransform)).Matrix;
-            PersonImage.RenderTransformOrigin = new Point(0.5, 0.5);
+            Matrix matrix = ((MatrixTransform)(IconImage.RenderTransform)).Matrix;
+            IconImage.RenderTransformOrigin = new Point(0.5, 0.5);
             // hdg arrives already as 360 minus the raw heading, so the angle equals raw plus map
             // heading. For example, raw 90 with map heading 330 gives 420, which is 60°.
             matrix.Rotate(360.0 - hdg + myMap.Heading);
-            PersonImage.RenderTransform = new MatrixTransform(matrix);
+            IconImage.RenderTransform = new MatrixTransform(matrix);
 
             PositionOrigin pOrgn = PositionOrigin.Center;
             PositionOrigin pOrgn2 = new PositionOrigin();
@@ -335,9 +335,9 @@ namespace FS2020BMAP
             {
                 s = iAlt.ToString();
             }
-            textblock.Text = "\n" + atcid + " " + s;
+            textblock.Text = "\n" + atc_label + " " + s;
 
-            PlaneLayer.AddChild(PersonImage, center, pOrgn);
+            PlaneLayer.AddChild(IconImage, center, pOrgn);
             PlaneLayer.AddChild(textblock, center, pOrgn2);
         }
 
@@ -357,7 +357,7 @@ namespace FS2020BMAP
             int iNo = BitConverter.ToInt32(bAIdata, 4);
 
             double alt, lat, lon, hdg;
-            string atc_id, atc_airline, atc_flightlevel, atc_flightf, atc_type, atc_model;
+            string atc_id, atc_airline, atc_flightlevel, atc_flightf, atc_type, atc_label;
 
             int c = 8;
 
@@ -416,9 +416,9 @@ namespace FS2020BMAP
 
                 // The label is "#", the ATC id, ":" and the flight-level field. The airline,
                 // second 64-byte field and type are read only to advance the offset.
-                atc_model = "#" + atc_id + ":" + atc_flightlevel;
+                atc_label = "#" + atc_id + ":" + atc_flightlevel;
 
-                SetAIPlane(alt, lat, lon, hdg, atc_model);
+                SetAIPlane(alt, lat, lon, hdg, atc_label);
             }
         }
 
@@ -485,17 +485,17 @@ namespace FS2020BMAP
             center.Latitude = lat;
 
             BitmapImage imgsrc = new BitmapImage();
-            Image PersonImage = new Image();
+            Image IconImage = new Image();
 
             if(nc == 0)
             {
                 s = AppPath + "/Image/AIShip.png";
-                PersonImage.Height = 24;
+                IconImage.Height = 24;
             }
             else
             {
                 s = AppPath + "/Image/AICarrier.png";
-                PersonImage.Height = 30;
+                IconImage.Height = 30;
             }
 
             imgsrc.BeginInit();
@@ -503,17 +503,17 @@ namespace FS2020BMAP
             imgsrc.DecodePixelHeight = 128;
             imgsrc.EndInit();
 
-            PersonImage.Source = imgsrc;
-            PersonImage.Opacity = 1.0;
-            PersonImage.Stretch = Stretch.Uniform;
+            IconImage.Source = imgsrc;
+            IconImage.Opacity = 1.0;
+            IconImage.Stretch = Stretch.Uniform;
 
-            Matrix matrix = ((MatrixTransform)(PersonImage.RenderTransform)).Matrix;
-            PersonImage.RenderTransformOrigin = new Point(0.5, 0.5);
+            Matrix matrix = ((MatrixTransform)(IconImage.RenderTransform)).Matrix;
+            IconImage.RenderTransformOrigin = new Point(0.5, 0.5);
             matrix.Rotate(360.0 - hdg + myMap.Heading);
-            PersonImage.RenderTransform = new MatrixTransform(matrix);
+            IconImage.RenderTransform = new MatrixTransform(matrix);
 
             PositionOrigin pOrgn = PositionOrigin.Center;
-            PlaneLayer.AddChild(PersonImage, center, pOrgn);
+            PlaneLayer.AddChild(IconImage, center, pOrgn);
 
             //空母のみタイトル表示
             if (nc != 0)
