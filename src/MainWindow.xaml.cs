@@ -32,8 +32,8 @@ namespace FS2020BMAP
         string AppPath;
 
         /// <summary>
-        /// Altitude in feet from the last ReadMyPlane. SetAIPlane subtracts it from each AI altitude,
-        /// so ReadMyPlane must run before ReadAIPlane.
+        /// Altitude in feet from the last ReadMyPlane. SetAIPlane subtracts it from each AI
+        /// altitude, so ReadMyPlane must run before ReadAIPlane.
         /// </summary>
         double MyAlt;
 
